@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using GIFBotBlazor.Client.Services;
+using GIFBotBlazor.Shared;
+using GIFBotBlazor.Shared.Models;
+using GIFBotBlazor.Shared.Models.Animation;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using Telerik.Blazor.Components;
+
+namespace GIFBotBlazor.Client.Components {
+	public partial class AnimationComponent : IDisposable {
+
+		[Parameter]
+		public AnimationData Data { get; set; }
+
+		[Parameter]
+		public List<StreamElementsSoundEffect> SoundEffects { get; set; }
+
+		protected override void OnParametersSet () {
+			mData = Data;
+		}
+
+		#region Variants
+
+		private Task HandlePlayVariant (GridCommandEventArgs query) {
+			AnimationVariantData data = (AnimationVariantData) query.Item;
+
+			SignalR.SendTestImage(data);
+			Global.SendGlobalTestData(mData.Highlight);
+
+			StateHasChanged();
+
+			return Task.CompletedTask;
+		}
+
+		private Task HandleDeleteVariant (GridCommandEventArgs query) {
+			mData.Variants.Remove((AnimationVariantData) query.Item);
+			StateHasChanged();
+
+			return Task.CompletedTask;
+		}
+
+		private Task UpdateVariationHandler (GridCommandEventArgs query) {
+			AnimationVariantData item = (AnimationVariantData) query.Item;
+
+			// A new variant is added at the end of the list. Commands other than Add and Save
+			// leave the list unchanged.
+			if(query.CommandName == GridCommandEventArgs.AddCommandName) {
+				mData.Variants.Add(item);
+			} else if(query.CommandName == GridCommandEventArgs.SaveCommandName) {
+				AnimationVariantData finding;
+				int index;
+
+				for(index = 0; index < mData.Variants.Count; index++) {
+					finding = mData.Variants[index];
+					if(finding.Id == item.Id) {
+						break;
+					}
+				}
+
+				// Put the edited item back in the slot of the entry with the same Id, so the
+				// variant keeps its place in the grid.
+				mData.Variants[index] = item;
+			}
+
+			StateHasChanged();
+
+			return Task.CompletedTask;
+		}
+
+		/// <summary>
+		/// Keep the page here because the grid's Page is bound to mVariationPage; otherwise a
+		/// re-render would jump back.
+		/// </summary>
+		private void VariationPageChanged (int index) {
+			mVariationPage = index;
+			StateHasChanged();
+		}
+
+		/// <summary>
+		/// The markup calls this on every render for DefaultData, so its Audio and Visual are set
+		/// back to "Default" each time.
+		/// </summary>
+		private void DefaultNewAnimationVariantData (AnimationVariantData data) {
+			data.Audio = "Default";
+			data.Visual = "Default";
+		}
+
+		#endregion Variants
+
+
+
+		#region Lifecycle
+
+		/// <summary>
+		/// Close the modal first, then load blank animation data.
+		/// </summary>
+		public void Dispose() {
+			ModalComponent.ModalPop();
+
+			// Reset settings to defaults to avoid the globals showing up for every animation
+
+			Global.SetSignalRLoadedAnimationData(
+				new AnimationData{
+					ChatBot = new AnimationChatBot()
+				}
+			);
+		}
+
+		#endregion Lifecycle
+
+	}
+}
