@@ -20,6 +20,12 @@ namespace GIFBotBlazor.Client.Components {
 
 		protected override void OnParametersSet () {
 			mData = Data;
+			mFormVolume = mData.Volume;
+			mAccessSelection = (int) mData.Access;
+			mBitBehaviorSelection = (int) mData.BitBehavior;
+			mCaptionFontSelection = (int) mData.Caption.FontFamily;
+			mCaptionLocationSelection = (int) mData.Caption.Location;
+			mSelectedUserGroupName = mData.UserGroup;
 		}
 
 		#region Variants

@@ -8,12 +8,10 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
-using GIFBotBlazor.Client.Channel;
 using GIFBotBlazor.Shared.Models.Animation;
 using GIFBotBlazor.Shared.Models.Visualization;
 using Radzen.Blazor;
 using Telerik.Blazor.Components;
-using TwitchLib.Client.Enums;
 
 namespace GIFBotBlazor.Client.Components
 {

@@ -1,12 +1,289 @@
-using GIFBotBlazor.Client.HttpRepository;
+using GIFBotBlazor.Client.Services;
 using GIFBotBlazor.Shared;
+using GIFBotBlazor.Shared.Enums;
+using GIFBotBlazor.Shared.Models.Animation;
+using GIFBotBlazor.Shared.Models.Visualization;
 using Microsoft.AspNetCore.Components;
+using Microsoft.JSInterop;
 using Radzen;
 using Radzen.Blazor;
+using Shared;
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace GIFBotBlazor.Client.Components
 {
-    public partial class AnimationComponent
-    {
-    }
+   public partial class AnimationComponent
+   {
+      [Inject]
+      private SignalRService SignalR { get; set; }
+
+      [Inject]
+      private GlobalService Global { get; set; }
+
+      [Inject]
+      private IJSRuntime JSRuntime { get; set; }
+
+      [Parameter]
+      public List<string> UserGroupNames { get; set; } = new List<string>();
+
+      [Parameter]
+      public EventCallback<string> OnUserGroupSelected { get; set; }
+
+      private AnimationData mData = new AnimationData();
+      private PlacementComponent mPlacement;
+
+      private double mUploadVisualProgress = 0;
+      private string mUploadVisualErrorMessage = string.Empty;
+      private double mUploadAudioProgress = 0;
+      private string mUploadAudioErrorMessage = string.Empty;
+      private double mUploadVariantVisualProgress = 0;
+      private string mUploadVariantVisualErrorMessage = string.Empty;
+      private double mUploadVariantAudioProgress = 0;
+      private string mUploadVariantAudioErrorMessage = string.Empty;
+
+      private int mFormVolume = 50;
+      private int mAccessSelection = 0;
+      private int mBitBehaviorSelection = 0;
+      private int mCaptionFontSelection = 0;
+      private int mCaptionLocationSelection = 0;
+      private string mSelectedUserGroupName = string.Empty;
+
+      private int mVariationPage = 1;
+      private string mVariantVisual = string.Empty;
+      private string mVariantAudio = string.Empty;
+      private int mFormVariantVolume = 50;
+      private int mVariantDuration = 5000;
+      private int mVariantAudioOffset = 0;
+
+      private string mFormChainedCommand = string.Empty;
+
+      private string mWidthStr => $"{mData.Placement.Width}px";
+
+      #region Files
+
+      /// <summary>
+      /// The server answers an upload with the stored name of the file.
+      /// </summary>
+      private static string GetStoredName(UploadCompleteEventArgs args)
+      {
+         return args.JsonResponse.RootElement.GetProperty("name").GetString();
+      }
+
+      private void OnImportVisualFileProgress(UploadProgressArgs args)
+      {
+         mUploadVisualProgress = args.Progress;
+      }
+
+      private void OnImportVisualFileError(UploadErrorEventArgs args)
+      {
+         mUploadVisualProgress = 0;
+         mUploadVisualErrorMessage = args.Message;
+      }
+
+      private void OnImportVisualFileComplete(UploadCompleteEventArgs args)
+      {
+         mUploadVisualProgress = 0;
+         mUploadVisualErrorMessage = string.Empty;
+         mData.Visual = GetStoredName(args);
+      }
+
+      private void OnImportAudioFileProgress(UploadProgressArgs args)
+      {
+         mUploadAudioProgress = args.Progress;
+      }
+
+      private void OnImportAudioFileError(UploadErrorEventArgs args)
+      {
+         mUploadAudioProgress = 0;
+         mUploadAudioErrorMessage = args.Message;
+      }
+
+      private void OnImportAudioFileComplete(UploadCompleteEventArgs args)
+      {
+         mUploadAudioProgress = 0;
+         mUploadAudioErrorMessage = string.Empty;
+         mData.Audio = GetStoredName(args);
+      }
+
+      private void OnImportVariantVisualFileProgress(UploadProgressArgs args)
+      {
+         mUploadVariantVisualProgress = args.Progress;
+      }
+
+      private void OnImportVariantVisualFileError(UploadErrorEventArgs args)
+      {
+         mUploadVariantVisualProgress = 0;
+         mUploadVariantVisualErrorMessage = args.Message;
+      }
+
+      private void OnImportVariantVisualFileComplete(UploadCompleteEventArgs args)
+      {
+         mUploadVariantVisualProgress = 0;
+         mUploadVariantVisualErrorMessage = string.Empty;
+         mVariantVisual = GetStoredName(args);
+      }
+
+      private void OnImportVariantAudioFileProgress(UploadProgressArgs args)
+      {
+         mUploadVariantAudioProgress = args.Progress;
+      }
+
+      private void OnImportVariantAudioFileError(UploadErrorEventArgs args)
+      {
+         mUploadVariantAudioProgress = 0;
+         mUploadVariantAudioErrorMessage = args.Message;
+      }
+
+      private void OnImportVariantAudioFileComplete(UploadCompleteEventArgs args)
+      {
+         mUploadVariantAudioProgress = 0;
+         mUploadVariantAudioErrorMessage = string.Empty;
+         mVariantAudio = GetStoredName(args);
+      }
+
+      private void ClearVisualFile()
+      {
+         mData.Visual = string.Empty;
+      }
+
+      private void ClearAudioFile()
+      {
+         mData.Audio = string.Empty;
+      }
+
+      #endregion Files
+
+      #region Volume
+
+      private void OnVolumeChanged(ChangeEventArgs args)
+      {
+         mFormVolume = int.Parse(args.Value.ToString());
+         mData.Volume = mFormVolume;
+      }
+
+      private void OnVariantVolumeChanged(ChangeEventArgs args)
+      {
+         mFormVariantVolume = int.Parse(args.Value.ToString());
+      }
+
+      // The stored files are served from the server's media folder.
+      private async Task HandleTestAudioVolume()
+      {
+         await JSRuntime.InvokeVoidAsync("TestAudioVolume", $"media/{mData.Audio}", mFormVolume);
+      }
+
+      private async Task HandleTestVideoVolume()
+      {
+         await JSRuntime.InvokeVoidAsync("TestVideoVolume", "videoAnimationAudioPreview", $"media/{mData.Visual}", mFormVolume);
+      }
+
+      private async Task HandleStopTestVideoVolume()
+      {
+         await JSRuntime.InvokeVoidAsync("StopTestVideoVolume", "videoAnimationAudioPreview");
+      }
+
+      private async Task HandleTestVariantAudioVolume()
+      {
+         await JSRuntime.InvokeVoidAsync("TestAudioVolume", $"media/{mVariantAudio}", mFormVariantVolume);
+      }
+
+      private async Task HandleTestVariantVideoVolume()
+      {
+         await JSRuntime.InvokeVoidAsync("TestVideoVolume", "variantVideoAnimationAudioPreview", $"media/{mVariantVisual}", mFormVariantVolume);
+      }
+
+      private async Task HandleStopTestVariantVideoVolume()
+      {
+         await JSRuntime.InvokeVoidAsync("StopTestVideoVolume", "variantVideoAnimationAudioPreview");
+      }
+
+      #endregion Volume
+
+      #region Choices
+
+      private void OnAccessLevelChange(int args)
+      {
+         mData.Access = (AnimationEnums.AccessType)args;
+      }
+
+      private void OnBitBehaviorChange(int args)
+      {
+         mData.BitBehavior = (AnimationEnums.BitBehavior)args;
+      }
+
+      private void OnCaptionFontChange(int args)
+      {
+         mData.Caption.FontFamily = (FontFamily)args;
+      }
+
+      private void OnCaptionLocationChange(int args)
+      {
+         mData.Caption.Location = (CaptionLocation)args;
+      }
+
+      private void UpdateCaptionPreview(object args)
+      {
+         mData.Caption.Text = args as string ?? string.Empty;
+         StateHasChanged();
+      }
+
+      #endregion Choices
+
+      #region Variants and chained commands
+
+      private void HandleAddNewVariant()
+      {
+         mData.Variants.Add(new AnimationVariantData
+         {
+            Id = Guid.NewGuid(),
+            Visual = mVariantVisual,
+            Audio = mVariantAudio,
+            Volume = mFormVariantVolume,
+            DurationMilliseconds = mVariantDuration,
+            AudioTimingOffsetMilliseconds = mVariantAudioOffset
+         });
+
+         mVariantVisual = string.Empty;
+         mVariantAudio = string.Empty;
+         mFormVariantVolume = 50;
+         mVariantDuration = 5000;
+         mVariantAudioOffset = 0;
+      }
+
+      private Task HandleAddNewChainedCommand()
+      {
+         if (!string.IsNullOrEmpty(mFormChainedCommand))
+         {
+            mData.ChainedCommands.Add(mFormChainedCommand);
+            mFormChainedCommand = string.Empty;
+         }
+
+         return Task.CompletedTask;
+      }
+
+      #endregion Variants and chained commands
+
+      #region Placement
+
+      private void HandlePlacementCommit(PlacementData data)
+      {
+         mData.Placement = data;
+      }
+
+      /// <summary>
+      /// The placement component's own top and left are kept too, so this re-render hands it back
+      /// the position it holds.
+      /// </summary>
+      private void HandlePlacementDimensionsChanged(Tuple<int, int> size)
+      {
+         mData.Placement.Width = size.Item1;
+         mData.Placement.Height = size.Item2;
+         mData.Placement.Top = mPlacement.Top;
+         mData.Placement.Left = mPlacement.Left;
+      }
+
+      #endregion Placement
+   }
 }

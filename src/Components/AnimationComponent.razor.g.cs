@@ -205,7 +205,7 @@ namespace GIFBotBlazor.Client.Components {
             __builder5.AddAttribute(914, "class", "form-group");
             __builder5.AddMarkupContent(915, "<label for=\"uiVariantDuration\"><b>Variant Duration (in milliseconds):</b></label>\r\n                     ");
             __builder5.AddMarkupContent(916, "<small id=\"uiVariantDuration\" class=\"form-text text-white-50\">The number of milliseconds this variant should play for (<i>Math Reminder: 1 second = 1000ms</i>).</small>\r\n                     ");
-            __Blazor.GIFBotBlazor.Client.Components.AnimationComponent.TypeInference.CreateTelerikNumericTextBox_43(__builder5, 917, 918, "uiVariantDuration", 919, 
+            __Blazor.GIFBotBlazor.Client.Components.AnimationComponent.VariantFormTypeInference.CreateTelerikNumericTextBox_43(__builder5, 917, 918, "uiVariantDuration", 919, 
                                                                                                                                                 1000
             , 920, 
                                                                                                                                                               10 * 60000
@@ -220,7 +220,7 @@ namespace GIFBotBlazor.Client.Components {
             __builder5.AddAttribute(926, "class", "form-group");
             __builder5.AddMarkupContent(927, "<label for=\"uiVariantAudioOffset\"><b>Variant Audio Offset (in milliseconds):</b></label>\r\n                     ");
             __builder5.AddMarkupContent(928, "<small id=\"uiVariantAudioOffset\" class=\"form-text text-white-50\">Plays the audio file on a delay <i>after</i> the visual is played (<i>Math Reminder: 1 second = 1000ms</i>).</small>\r\n                     ");
-            __Blazor.GIFBotBlazor.Client.Components.AnimationComponent.TypeInference.CreateTelerikNumericTextBox_44(__builder5, 929, 930, "uiVariantAudioOffset", 931, 
+            __Blazor.GIFBotBlazor.Client.Components.AnimationComponent.VariantFormTypeInference.CreateTelerikNumericTextBox_44(__builder5, 929, 930, "uiVariantAudioOffset", 931, 
                                                                                                                                                        0
             , 932, 
                                                                                                                                                      10 * 60000
@@ -247,7 +247,7 @@ namespace GIFBotBlazor.Client.Components {
 }
 namespace __Blazor.GIFBotBlazor.Client.Components.AnimationComponent
 {
-    internal static class TypeInference
+    internal static class VariantFormTypeInference
     {
         public static void CreateTelerikNumericTextBox_43<TValue>(global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder, int seq, int __seq0, global::System.String __arg0, int __seq1, TValue __arg1, int __seq2, TValue __arg2, int __seq3, TValue __arg3, int __seq4, global::Microsoft.AspNetCore.Components.EventCallback<TValue> __arg4, int __seq5, global::System.Linq.Expressions.Expression<global::System.Func<TValue>> __arg5)
         {

@@ -8,7 +8,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
-using GIFBotBlazor.Client.Channel;
 using GIFBotBlazor.Shared.Models.Animation;
 using Telerik.Blazor;
 using Telerik.Blazor.Components;

@@ -106,15 +106,15 @@ namespace GIFBotBlazor.Client.Components
          get => mWidth;
          set
          {
+            // Only the first value ever assigned is remembered. ResetDimensions goes back to
+            // it, so later parameter updates or user edits never change the baseline.
+            if (!mOriginalWidth.HasValue)
+            {
+               mOriginalWidth = value;
+            }
             if (mWidth != value)
             {
                mWidth = value;
-               // Only the first value ever assigned is remembered. ResetDimensions goes back to
-               // it, so later parameter updates or user edits never change the baseline.
-               if (!mOriginalWidth.HasValue)
-               {
-                  mOriginalWidth = mWidth;
-               }
                UpdateUI();
             }
          }
@@ -128,13 +128,13 @@ namespace GIFBotBlazor.Client.Components
          get => mHeight;
          set
          {
+            if (!mOriginalHeight.HasValue)
+            {
+               mOriginalHeight = value;
+            }
             if (mHeight != value)
             {
                mHeight = value;
-               if (!mOriginalHeight.HasValue)
-               {
-                  mOriginalHeight = mHeight;
-               }
                UpdateUI();
             }
          }
@@ -761,8 +761,7 @@ namespace GIFBotBlazor.Client.Components
          else
          {
             Console.WriteLine($"DragBeyondBoundsChanged, call SetupElementDrag");
-            // This call passes no container id, unlike the call made on first render.
-            await JSRuntime.InvokeVoidAsync("SetupElementDrag", "animationVisual", Scalar, (int)DataEditType);
+            await JSRuntime.InvokeVoidAsync("SetupElementDrag", "animationVisual", "animationCanvas", Scalar, (int)DataEditType);
          }
       }
 

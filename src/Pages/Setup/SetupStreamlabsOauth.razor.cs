@@ -52,7 +52,7 @@ namespace GIFBotBlazor.Client.Pages.Setup
             {
                 string code = paramCode.ToString();
 
-                string requestUri = $"https://streamlabs.com/api/v1.0/token?client_id=YOUR_CLIENT_ID&client_secret=YOUR_CLIENT_SECRET&code={code}&grant_type=authorization_code&redirect_uri=http://localhost:5000/setup/streamlabsoauth";
+                string requestUri = $"{ClientAppData.StreamlabsApiRoot}/token?client_id=YOUR_CLIENT_ID&client_secret=YOUR_CLIENT_SECRET&code={code}&grant_type=authorization_code&redirect_uri=http://localhost:5000/setup/streamlabsoauth";
                 var response = await Http.PostAsync(requestUri, null);
                 response.EnsureSuccessStatusCode();
 
