@@ -737,6 +737,8 @@ namespace GIFBotBlazor.Client.Components
             Console.WriteLine("Unable to update position data.");
          }
          UpdateUI();
+         // A drag in the script is dropped, so the visual shows the new position.
+         await JSRuntime.InvokeVoidAsync("ForceUpdateDisplay", "animationVisual", Scalar, (int)DataEditType);
       }
 
       public async Task ResetDimensions()

@@ -1,5 +1,12 @@
 // The client's own browser functions: dragging the placement visual and the volume tests.
 
+// The drag moves the visual by a CSS translate on top of the top/left that the component renders,
+// so a redraw can drop it and show the component's own values again.
+function GetDragOffset(element) {
+   var parts = (element.style.translate || "0px 0px").split(" ");
+   return [parseFloat(parts[0]) || 0, parseFloat(parts[1]) || 0];
+}
+
 function SetupDrag(elementId, containerId, contain) {
    var element = document.getElementById(elementId);
    var container = document.getElementById(containerId);
@@ -8,18 +15,18 @@ function SetupDrag(elementId, containerId, contain) {
    }
 
    element.onpointerdown = function (down) {
-      var startX = down.clientX - element.offsetLeft;
-      var startY = down.clientY - element.offsetTop;
+      var offset = GetDragOffset(element);
+      var startX = down.clientX - offset[0];
+      var startY = down.clientY - offset[1];
       element.setPointerCapture(down.pointerId);
       element.onpointermove = function (move) {
-         var left = move.clientX - startX;
-         var top = move.clientY - startY;
+         var x = move.clientX - startX;
+         var y = move.clientY - startY;
          if (contain) {
-            left = Math.min(Math.max(left, 0), container.clientWidth - element.offsetWidth);
-            top = Math.min(Math.max(top, 0), container.clientHeight - element.offsetHeight);
+            x = Math.min(Math.max(x, -element.offsetLeft), container.clientWidth - element.offsetWidth - element.offsetLeft);
+            y = Math.min(Math.max(y, -element.offsetTop), container.clientHeight - element.offsetHeight - element.offsetTop);
          }
-         element.style.left = left + "px";
-         element.style.top = top + "px";
+         element.style.translate = x + "px " + y + "px";
       };
       element.onpointerup = function () {
          element.onpointermove = null;
@@ -36,17 +43,20 @@ function SetupElementDragWithNoContainment(elementId, containerId, scalar, visua
 }
 
 function GetElementTop(elementId) {
-   return document.getElementById(elementId).style.top;
+   var element = document.getElementById(elementId);
+   return (parseFloat(element.style.top || "0") + GetDragOffset(element)[1]) + "px";
 }
 
 function GetElementLeft(elementId) {
-   return document.getElementById(elementId).style.left;
+   var element = document.getElementById(elementId);
+   return (parseFloat(element.style.left || "0") + GetDragOffset(element)[0]) + "px";
 }
 
-// Runs after the component has re-rendered, then tells the server where the visual now sits,
-// in real (unscaled) pixels.
+// Once the component has re-rendered, drops the drag so the visual shows the component's new
+// values, then tells the server where it now sits, in real (unscaled) pixels.
 function ForceUpdateDisplay(elementId, scalar, visualType) {
    setTimeout(function () {
+      document.getElementById(elementId).style.translate = "";
       var top = Math.round(parseFloat(GetElementTop(elementId) || "0") / scalar);
       var left = Math.round(parseFloat(GetElementLeft(elementId) || "0") / scalar);
       fetch("utility/updatevisual?visualType=" + visualType + "&top=" + top + "&left=" + left + "&scalar=" + scalar + "&updateclient=true");
