@@ -35,7 +35,7 @@ namespace GIFBotBlazor.Tests
 
          cut.WaitForState(() => cut.RenderCount > 1, Wait);
          cut.Find("form").Submit();
-         Assert.Equal(new[] { "The category has no name!" }, Notifications(context));
+         cut.WaitForAssertion(() => Assert.Equal(new[] { "The category has no name!" }, Notifications(context)), Wait);
          cut.Find("input#uiValue").Change("Memes");
          cut.Find("form").Submit();
          cut.WaitForAssertion(() => Assert.EndsWith("/animationseditor/", context.Navigation.Uri), Wait);
@@ -47,7 +47,7 @@ namespace GIFBotBlazor.Tests
          Assert.EndsWith("/addcategory", context.Navigation.Uri);
 
          cut.FindAll("button").Single(b => b.TextContent == "Cancel").Click();
-         Assert.EndsWith("/animationseditor/", context.Navigation.Uri);
+         cut.WaitForAssertion(() => Assert.EndsWith("/animationseditor/", context.Navigation.Uri), Wait);
       }
 
       [Fact]
