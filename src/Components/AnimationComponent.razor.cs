@@ -66,9 +66,17 @@ namespace GIFBotBlazor.Client.Components
       /// <summary>
       /// The server answers an upload with the stored name of the file.
       /// </summary>
-      private static string GetStoredName(UploadCompleteEventArgs args)
+      private static string CompleteUpload(UploadCompleteEventArgs args, ref double progress, ref string errorMessage)
       {
+         progress = 0;
+         errorMessage = string.Empty;
          return args.JsonResponse.RootElement.GetProperty("name").GetString();
+      }
+
+      private static void FailUpload(UploadErrorEventArgs args, ref double progress, ref string errorMessage)
+      {
+         progress = 0;
+         errorMessage = args.Message;
       }
 
       private void OnImportVisualFileProgress(UploadProgressArgs args)
@@ -78,15 +86,12 @@ namespace GIFBotBlazor.Client.Components
 
       private void OnImportVisualFileError(UploadErrorEventArgs args)
       {
-         mUploadVisualProgress = 0;
-         mUploadVisualErrorMessage = args.Message;
+         FailUpload(args, ref mUploadVisualProgress, ref mUploadVisualErrorMessage);
       }
 
       private void OnImportVisualFileComplete(UploadCompleteEventArgs args)
       {
-         mUploadVisualProgress = 0;
-         mUploadVisualErrorMessage = string.Empty;
-         mData.Visual = GetStoredName(args);
+         mData.Visual = CompleteUpload(args, ref mUploadVisualProgress, ref mUploadVisualErrorMessage);
       }
 
       private void OnImportAudioFileProgress(UploadProgressArgs args)
@@ -96,15 +101,12 @@ namespace GIFBotBlazor.Client.Components
 
       private void OnImportAudioFileError(UploadErrorEventArgs args)
       {
-         mUploadAudioProgress = 0;
-         mUploadAudioErrorMessage = args.Message;
+         FailUpload(args, ref mUploadAudioProgress, ref mUploadAudioErrorMessage);
       }
 
       private void OnImportAudioFileComplete(UploadCompleteEventArgs args)
       {
-         mUploadAudioProgress = 0;
-         mUploadAudioErrorMessage = string.Empty;
-         mData.Audio = GetStoredName(args);
+         mData.Audio = CompleteUpload(args, ref mUploadAudioProgress, ref mUploadAudioErrorMessage);
       }
 
       private void OnImportVariantVisualFileProgress(UploadProgressArgs args)
@@ -114,15 +116,12 @@ namespace GIFBotBlazor.Client.Components
 
       private void OnImportVariantVisualFileError(UploadErrorEventArgs args)
       {
-         mUploadVariantVisualProgress = 0;
-         mUploadVariantVisualErrorMessage = args.Message;
+         FailUpload(args, ref mUploadVariantVisualProgress, ref mUploadVariantVisualErrorMessage);
       }
 
       private void OnImportVariantVisualFileComplete(UploadCompleteEventArgs args)
       {
-         mUploadVariantVisualProgress = 0;
-         mUploadVariantVisualErrorMessage = string.Empty;
-         mVariantVisual = GetStoredName(args);
+         mVariantVisual = CompleteUpload(args, ref mUploadVariantVisualProgress, ref mUploadVariantVisualErrorMessage);
       }
 
       private void OnImportVariantAudioFileProgress(UploadProgressArgs args)
@@ -132,15 +131,12 @@ namespace GIFBotBlazor.Client.Components
 
       private void OnImportVariantAudioFileError(UploadErrorEventArgs args)
       {
-         mUploadVariantAudioProgress = 0;
-         mUploadVariantAudioErrorMessage = args.Message;
+         FailUpload(args, ref mUploadVariantAudioProgress, ref mUploadVariantAudioErrorMessage);
       }
 
       private void OnImportVariantAudioFileComplete(UploadCompleteEventArgs args)
       {
-         mUploadVariantAudioProgress = 0;
-         mUploadVariantAudioErrorMessage = string.Empty;
-         mVariantAudio = GetStoredName(args);
+         mVariantAudio = CompleteUpload(args, ref mUploadVariantAudioProgress, ref mUploadVariantAudioErrorMessage);
       }
 
       private void ClearVisualFile()
