@@ -20,7 +20,6 @@ namespace GIFBotBlazor.Client.Components {
 
 		protected override void OnParametersSet () {
 			mData = Data;
-			mFormVolume = mData.Volume;
 			mAccessSelection = (int) mData.Access;
 			mBitBehaviorSelection = (int) mData.BitBehavior;
 			mCaptionFontSelection = (int) mData.Caption.FontFamily;

@@ -43,7 +43,7 @@ namespace GIFBotBlazor.Client.Components
       private double mUploadVariantAudioProgress = 0;
       private string mUploadVariantAudioErrorMessage = string.Empty;
 
-      private int mFormVolume = 50;
+      private int mFormVolume => mData.Volume;
       private int mAccessSelection = 0;
       private int mBitBehaviorSelection = 0;
       private int mCaptionFontSelection = 0;
@@ -51,15 +51,20 @@ namespace GIFBotBlazor.Client.Components
       private string mSelectedUserGroupName = string.Empty;
 
       private int mVariationPage = 1;
-      private string mVariantVisual = string.Empty;
-      private string mVariantAudio = string.Empty;
-      private int mFormVariantVolume = 50;
-      private int mVariantDuration = 5000;
-      private int mVariantAudioOffset = 0;
+      private string mVariantVisual;
+      private string mVariantAudio;
+      private int mFormVariantVolume;
+      private int mVariantDuration;
+      private int mVariantAudioOffset;
 
       private string mFormChainedCommand = string.Empty;
 
       private string mWidthStr => $"{mData.Placement.Width}px";
+
+      protected override void OnInitialized()
+      {
+         ClearNewVariantForm();
+      }
 
       #region Files
 
@@ -155,8 +160,7 @@ namespace GIFBotBlazor.Client.Components
 
       private void OnVolumeChanged(ChangeEventArgs args)
       {
-         mFormVolume = int.Parse(args.Value.ToString());
-         mData.Volume = mFormVolume;
+         mData.Volume = int.Parse(args.Value.ToString());
       }
 
       private void OnVariantVolumeChanged(ChangeEventArgs args)
@@ -241,11 +245,20 @@ namespace GIFBotBlazor.Client.Components
             AudioTimingOffsetMilliseconds = mVariantAudioOffset
          });
 
-         mVariantVisual = string.Empty;
-         mVariantAudio = string.Empty;
-         mFormVariantVolume = 50;
-         mVariantDuration = 5000;
-         mVariantAudioOffset = 0;
+         ClearNewVariantForm();
+      }
+
+      /// <summary>
+      /// The new-variant form starts from a blank variant's values.
+      /// </summary>
+      private void ClearNewVariantForm()
+      {
+         AnimationVariantData blank = new AnimationVariantData();
+         mVariantVisual = blank.Visual;
+         mVariantAudio = blank.Audio;
+         mFormVariantVolume = blank.Volume;
+         mVariantDuration = blank.DurationMilliseconds;
+         mVariantAudioOffset = blank.AudioTimingOffsetMilliseconds;
       }
 
       private Task HandleAddNewChainedCommand()

@@ -738,7 +738,7 @@ namespace GIFBotBlazor.Client.Components
          }
          UpdateUI();
          // A drag in the script is dropped, so the visual shows the new position.
-         await JSRuntime.InvokeVoidAsync("ForceUpdateDisplay", "animationVisual", Scalar, (int)DataEditType);
+         await JSRuntime.InvokeVoidAsync("ClearElementDrag", "animationVisual");
       }
 
       public async Task ResetDimensions()

@@ -76,7 +76,7 @@ namespace GIFBotBlazor.Tests
          cut.Find("#uiWidthInputA").Change("300");
 
          cut.FindAll("button").Single(b => b.TextContent == "Move to Top/Left").Click();
-         cut.WaitForAssertion(() => context.JSInterop.VerifyInvoke("ForceUpdateDisplay"), TimeSpan.FromSeconds(10));
+         cut.WaitForAssertion(() => context.JSInterop.VerifyInvoke("ClearElementDrag"), TimeSpan.FromSeconds(10));
          Assert.Equal((0, 0), (cut.Instance.Top, cut.Instance.Left));
          cut.FindAll("button").Single(b => b.TextContent == "Reset Size").Click();
 

@@ -52,11 +52,15 @@ function GetElementLeft(elementId) {
    return (parseFloat(element.style.left || "0") + GetDragOffset(element)[0]) + "px";
 }
 
+function ClearElementDrag(elementId) {
+   document.getElementById(elementId).style.translate = "";
+}
+
 // Once the component has re-rendered, drops the drag so the visual shows the component's new
 // values, then tells the server where it now sits, in real (unscaled) pixels.
 function ForceUpdateDisplay(elementId, scalar, visualType) {
    setTimeout(function () {
-      document.getElementById(elementId).style.translate = "";
+      ClearElementDrag(elementId);
       var top = Math.round(parseFloat(GetElementTop(elementId) || "0") / scalar);
       var left = Math.round(parseFloat(GetElementLeft(elementId) || "0") / scalar);
       fetch("utility/updatevisual?visualType=" + visualType + "&top=" + top + "&left=" + left + "&scalar=" + scalar + "&updateclient=true");
