@@ -115,8 +115,8 @@ namespace GIFBotBlazor.Tests
          cut.WaitForElement("input#uiAnimationLabel", Wait).Change("!coffee");
          cut.FindAll("button").Single(b => b.TextContent == "Close").Click();
 
+         cut.WaitForAssertion(() => Assert.Empty(cut.FindComponents<AnimationComponent>()), Wait);
          cut.WaitForAssertion(() => Assert.Contains(cut.FindAll("option"), o => o.TextContent == "!drinkwater"), Wait);
-         Assert.Empty(cut.FindComponents<AnimationComponent>());
          Assert.Equal("!drinkwater", context.State.Categories["Reactions"][0].Label);
       }
    }

@@ -80,7 +80,7 @@ namespace GIFBotBlazor.Tests
          Assert.Equal((0, 0), (cut.Instance.Top, cut.Instance.Left));
          cut.FindAll("button").Single(b => b.TextContent == "Reset Size").Click();
 
-         Assert.Equal((150, 75), (cut.Instance.Width, cut.Instance.Height));
+         cut.WaitForAssertion(() => Assert.Equal((150, 75), (cut.Instance.Width, cut.Instance.Height)), TimeSpan.FromSeconds(10));
       }
 
       [Fact]
