@@ -61,8 +61,8 @@ function ClearElementDrag(elementId) {
 function ForceUpdateDisplay(elementId, scalar, visualType) {
    setTimeout(function () {
       ClearElementDrag(elementId);
-      var top = Math.round(parseFloat(GetElementTop(elementId) || "0") / scalar);
-      var left = Math.round(parseFloat(GetElementLeft(elementId) || "0") / scalar);
+      var top = Math.round(parseFloat(GetElementTop(elementId)) / scalar);
+      var left = Math.round(parseFloat(GetElementLeft(elementId)) / scalar);
       fetch("utility/updatevisual?visualType=" + visualType + "&top=" + top + "&left=" + left + "&scalar=" + scalar + "&updateclient=true");
    }, 50);
 }
