@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 using Bunit;
 using GIFBotBlazor.Client.Services;
@@ -18,7 +20,8 @@ namespace GIFBotBlazor.Tests
 {
    /// <summary>
    /// A bUnit context with the client's services, and on request the server stand-in on a free
-   /// local port that the client's hub connections and token request reach.
+   /// local port that the client's hub connections and token request reach. The addresses that the
+   /// client's HttpClient asks are kept in Requests.
    /// </summary>
    public class ClientTestContext : BunitContext
    {
@@ -26,10 +29,12 @@ namespace GIFBotBlazor.Tests
       {
          JSInterop.Mode = JSRuntimeMode.Loose;
          Services.AddRadzenComponents();
-         Services.AddSingleton(new HttpClient());
+         Services.AddSingleton(new HttpClient(new RecordingHandler(Requests)));
          Services.AddScoped<SignalRService>();
          Services.AddScoped<GlobalService>();
       }
+
+      public List<Uri> Requests { get; } = new List<Uri>();
 
       public WebApplication Server { get; private set; }
 
@@ -55,6 +60,25 @@ namespace GIFBotBlazor.Tests
       }
    }
 
+   public class RecordingHandler : DelegatingHandler
+   {
+      private readonly List<Uri> mRequests;
+
+      public RecordingHandler(List<Uri> requests) : base(new HttpClientHandler())
+      {
+         mRequests = requests;
+      }
+
+      protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+      {
+         lock (mRequests)
+         {
+            mRequests.Add(request.RequestUri);
+         }
+         return base.SendAsync(request, cancellationToken);
+      }
+   }
+
    public class TestNavigationManager : NavigationManager
    {
       public TestNavigationManager(string baseUri)
@@ -65,6 +89,7 @@ namespace GIFBotBlazor.Tests
       protected override void NavigateToCore(string uri, NavigationOptions options)
       {
          Uri = ToAbsoluteUri(uri).ToString();
+         NotifyLocationChanged(false);
       }
    }
 }

@@ -1,14 +1,18 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using Bunit;
+using GIFBotBlazor.Client;
 using GIFBotBlazor.Client.Components;
 using GIFBotBlazor.Client.Pages.Animation_Editor;
 using GIFBotBlazor.Client.Pages.Setup;
 using GIFBotBlazor.Client.Services;
 using GIFBotBlazor.Shared;
 using GIFBotBlazor.Shared.Models.Animation;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.WebUtilities;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
 using Radzen;
@@ -63,6 +67,8 @@ namespace GIFBotBlazor.Tests
          await Task.Run(() => SpinWait.SpinUntil(() => (settings = JsonConvert.DeserializeObject<BotSettings>(context.State.BotSettings.ToJsonString())).CurrentSetupStep == SetupStep.StreamlabsFinished, Wait));
          Assert.Equal(SetupStep.StreamlabsFinished, settings.CurrentSetupStep);
          Assert.Contains("abc123", settings.StreamlabsOauthToken);
+         string redirect = QueryHelpers.ParseQuery(context.Requests.Single().Query)["redirect_uri"];
+         Assert.Equal(typeof(StreamlabsOauth).GetCustomAttribute<RouteAttribute>().Template, new Uri(redirect).AbsolutePath);
       }
 
       [Fact]
@@ -71,11 +77,13 @@ namespace GIFBotBlazor.Tests
          using ClientTestContext context = new ClientTestContext();
          await context.StartServerAsync();
          context.State.BotSettings = null;
-         context.Navigation.NavigateTo("settings/streamlabsoauth");
+         context.Navigation.NavigateTo("settings/streamlabsoauth?code=abc123");
 
-         var cut = context.Render<StreamlabsOauth>();
+         var cut = context.Render<App>();
 
-         cut.WaitForAssertion(() => Assert.EndsWith("/error", context.Navigation.Uri), Wait);
+         cut.WaitForAssertion(() => Assert.Contains("<h1>Error</h1>", cut.Markup), Wait);
+         // Once it has gone to the error page, the sign-in page goes no further.
+         Assert.NotSame(context.Renderer.UnhandledException, await Task.WhenAny(context.Renderer.UnhandledException, Task.Delay(500)));
       }
 
       [Fact]

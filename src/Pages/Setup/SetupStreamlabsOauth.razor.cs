@@ -44,6 +44,7 @@ namespace GIFBotBlazor.Client.Pages.Setup
             if(botSettings is null)
             {
                 NavigationManager.NavigateTo("error");
+                return;
             }
 
             Uri absoluteUri = NavigationManager.ToAbsoluteUri(NavigationManager.Uri);
@@ -52,7 +53,7 @@ namespace GIFBotBlazor.Client.Pages.Setup
             {
                 string code = paramCode.ToString();
 
-                string requestUri = $"{ClientAppData.StreamlabsApiRoot}/token?client_id=YOUR_CLIENT_ID&client_secret=YOUR_CLIENT_SECRET&code={code}&grant_type=authorization_code&redirect_uri=http://localhost:5000/setup/streamlabsoauth";
+                string requestUri = $"{ClientAppData.StreamlabsApiRoot}/token?client_id=YOUR_CLIENT_ID&client_secret=YOUR_CLIENT_SECRET&code={code}&grant_type=authorization_code&redirect_uri=http://localhost:5000/settings/streamlabsoauth";
                 var response = await Http.PostAsync(requestUri, null);
                 response.EnsureSuccessStatusCode();
 
