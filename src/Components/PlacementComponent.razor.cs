@@ -6,6 +6,7 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using Shared;
 using System;
+using System.Globalization;
 using System.Linq.Expressions;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -585,7 +586,7 @@ namespace GIFBotBlazor.Client.Components
          Width = newWidth;
          mFormWidth = newWidth;
 
-         mWidthString = $"{Width * Scalar}px";
+         mWidthString = $"{Width * Scalar}px".Replace(",", ".");
 
          if (mUseUniformScale)
          {
@@ -598,12 +599,12 @@ namespace GIFBotBlazor.Client.Components
             else
             {
                // Shrinking takes the same fraction off. Because the step is rounded up, a large
-               // drop can take Height to 0 or below, for example when width goes from 150 to 1.
-               Height -= (int)Math.Ceiling(Height * deltaToMatch);
+               // drop would take Height to 0 or below (width 150 to 1), so it stops at 1.
+               Height = Math.Max(1, Height - (int)Math.Ceiling(Height * deltaToMatch));
             }
 
             mFormHeight = Height;
-            mHeightString = $"{Height * Scalar}px";
+            mHeightString = $"{Height * Scalar}px".Replace(",", ".");
          }
 
          await OnNotifyDimensionsChanged.InvokeAsync(new Tuple<int, int>(Width, Height));
@@ -645,7 +646,7 @@ namespace GIFBotBlazor.Client.Components
          Height = newHeight;
          mFormHeight = newHeight;
 
-         mHeightString = $"{Height * Scalar}px";
+         mHeightString = $"{Height * Scalar}px".Replace(",", ".");
 
          if (mUseUniformScale)
          {
@@ -655,10 +656,10 @@ namespace GIFBotBlazor.Client.Components
             }
             else
             {
-               Width -= (int)Math.Ceiling(Width * deltaToMatch);
+               Width = Math.Max(1, Width - (int)Math.Ceiling(Width * deltaToMatch));
             }
             mFormWidth = Width;
-            mWidthString = $"{Width * Scalar}px";
+            mWidthString = $"{Width * Scalar}px".Replace(",", ".");
          }
 
          await OnNotifyDimensionsChanged.InvokeAsync(new Tuple<int, int>(Width, Height));
@@ -678,13 +679,13 @@ namespace GIFBotBlazor.Client.Components
          double topDouble = 0;
          if (!String.IsNullOrEmpty(topString))
          {
-            Double.TryParse(topString.Replace("px", String.Empty), out topDouble);
+            Double.TryParse(topString.Replace("px", String.Empty), NumberStyles.Float, CultureInfo.InvariantCulture, out topDouble);
          }
 
          double leftDouble = 0;
          if (!String.IsNullOrEmpty(leftString))
          {
-            Double.TryParse(leftString.Replace("px", String.Empty), out leftDouble);
+            Double.TryParse(leftString.Replace("px", String.Empty), NumberStyles.Float, CultureInfo.InvariantCulture, out leftDouble);
          }
 
          return new Tuple<int, int>((int)topDouble, (int)leftDouble);
@@ -730,7 +731,7 @@ namespace GIFBotBlazor.Client.Components
          {
             // The server is told about the reset position, including the visual type and Scalar.
             // Any failure is only logged, and the local UI still updates.
-            await Http.GetAsync($"http://localhost:5000/utility/updatevisual?visualType={(int)DataEditType}&top={Top}&left={Left}&scalar={Scalar}&updateclient=true");
+            await Http.GetAsync($"http://localhost:5000/utility/updatevisual?visualType={(int)DataEditType}&top={Top}&left={Left}&scalar={Scalar.ToString(CultureInfo.InvariantCulture)}&updateclient=true");
          }
          catch (Exception)
          {

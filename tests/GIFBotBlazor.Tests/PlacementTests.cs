@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using Bunit;
 using GIFBotBlazor.Client.Components;
@@ -8,15 +9,17 @@ using Xunit;
 namespace GIFBotBlazor.Tests
 {
    /// <summary>
-   /// The browser script answers the visual's position as 35px down and 70px across, which is
-   /// top 100 and left 200 at the default scalar of 0.35.
+   /// The browser script answers the visual's position as 35.7px down and 70.7px across, which is
+   /// top 100 and left 200 at the default scalar of 0.35. The browser's culture writes decimals
+   /// with a comma.
    /// </summary>
    public class PlacementTests
    {
       private static IRenderedComponent<PlacementComponent> Render(ClientTestContext context, Action<PlacementData> onCommit = null, Action<Tuple<int, int>> onSize = null)
       {
-         context.JSInterop.Setup<string>("GetElementTop", "animationVisual").SetResult("35px");
-         context.JSInterop.Setup<string>("GetElementLeft", "animationVisual").SetResult("70px");
+         CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+         context.JSInterop.Setup<string>("GetElementTop", "animationVisual").SetResult("35.7px");
+         context.JSInterop.Setup<string>("GetElementLeft", "animationVisual").SetResult("70.7px");
          return context.Render<PlacementComponent>(p => p
             .Add(c => c.Width, 150).Add(c => c.Height, 75).Add(c => c.Top, 40).Add(c => c.Left, 80)
             .Add(c => c.OnCommitCallback, onCommit ?? (_ => { }))
@@ -38,6 +41,7 @@ namespace GIFBotBlazor.Tests
 
          cut.Find("input#uiHeightInput").Change("30");
          Assert.Equal(Tuple.Create(60, 30), reported);
+         Assert.Contains("width: 21px; height: 10.5px", cut.Find("#animationVisual").GetAttribute("style"));
       }
 
       [Fact]
@@ -78,6 +82,7 @@ namespace GIFBotBlazor.Tests
          cut.FindAll("button").Single(b => b.TextContent == "Move to Top/Left").Click();
          cut.WaitForAssertion(() => context.JSInterop.VerifyInvoke("ClearElementDrag"), TimeSpan.FromSeconds(10));
          Assert.Equal((0, 0), (cut.Instance.Top, cut.Instance.Left));
+         Assert.Contains("scalar=0.35&", context.Requests.Single().Query);
          cut.FindAll("button").Single(b => b.TextContent == "Reset Size").Click();
 
          cut.WaitForAssertion(() => Assert.Equal((150, 75), (cut.Instance.Width, cut.Instance.Height)), TimeSpan.FromSeconds(10));
