@@ -22,15 +22,15 @@ namespace GIFBotBlazor.Client.Components
          if (PositionAbsolutely)
          {
             builder.OpenElement(0, "div");
-            builder.AddAttribute(1, "style", $"position: absolute; top: 50%; transform: translateY(-50%); z-index: 10000000000000; padding-left: 5px; padding-right: 5px; font-size: {mCaptionFontSize}; text-align: {mTextAlignStyle}; width: {mWidthStr}; font-family: {mCaptionFontFamily}; font-weight: {mCaptionWeight}; -webkit-text-fill-color: {mCaptionFontColor}; -webkit-text-stroke-width: {mCaptionStrokeThickness}; -webkit-text-stroke-color: {mCaptionFontStrokeColor};");
+            builder.AddAttribute(1, "style", $"position: absolute; top: 50%; transform: translateY(-50%); z-index: 10000000000000; padding-left: 5px; padding-right: 5px; font-size: {mCaptionFontSize}; text-align: {mTextAlignStyle}; width: {mWidthStr}; font-family: {mCaptionFontFamily.Replace('_', ' ')}; font-weight: {mCaptionWeight}; -webkit-text-fill-color: {mCaptionFontColor}; -webkit-text-stroke-width: {mCaptionStrokeThickness}; -webkit-text-stroke-color: {mCaptionFontStrokeColor};");
             builder.AddContent(2, mCaption);
             builder.CloseElement();
             return;
          }
 
          builder.OpenElement(3, "div");
-         // Underscores in the family name turn into spaces here so enum names resolve to real font
-         // names; the absolute branch does not do this conversion.
+         // Underscores in the family name turn into spaces in both branches so enum names resolve
+         // to real font names.
          builder.AddAttribute(4, "style", $"font-size: {mCaptionFontSize}; text-align: {mTextAlignStyle}; max-width: {mWidthStr}; font-family: {mCaptionFontFamily.Replace('_', ' ')}; font-weight: {mCaptionWeight}; -webkit-text-fill-color: {mCaptionFontColor}; -webkit-text-stroke-width: {mCaptionStrokeThickness}; -webkit-text-stroke-color: {mCaptionFontStrokeColor};");
          builder.AddContent(5, mCaption);
          builder.CloseElement();

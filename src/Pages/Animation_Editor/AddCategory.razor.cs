@@ -47,9 +47,8 @@ namespace GIFBotBlazor.Client.Pages.Animation_Editor
 
         private async Task HandleSave()
         {
-            // IsNullOrEmpty lets a whitespace-only name through, so "   " is sent to the hub as a
-            // real name. Only null or "" gets the no-name warning.
-            if (!string.IsNullOrEmpty(Model.Name))
+            // A name of only spaces gets the no-name warning too.
+            if (!string.IsNullOrWhiteSpace(Model.Name))
             {
                 //now save the new category
                 if (await mHubConnection.InvokeAsync<bool>("AddAnimationCategory", Model.Name))
