@@ -87,73 +87,73 @@ namespace GIFBotBlazor.Client.Components
 
       #endregion
 
-      protected override void BuildRenderTree(RenderTreeBuilder __builder)
+      protected override void BuildRenderTree(RenderTreeBuilder builder)
       {
-         __builder.OpenElement(0, "style");
+         builder.OpenElement(0, "style");
          // Each pulse cycle lasts 2s and runs 300 times, so the animated caption stops pulsing
          // after about 600s. The static and animated text classes differ only in their vertical
          // offset (-55px against -87px).
-         __builder.AddMarkupContent(1, "@-webkit-keyframes pulse {\r\n      0% {\r\n         color: #e00000;\r\n      }\r\n\r\n      50% {\r\n         color: #FFF;\r\n      }\r\n\r\n      100% {\r\n         color: #e00000;\r\n      }\r\n   }\r\n\r\n   @-moz-keyframes pulse {\r\n      0% {\r\n         color: #e00000;\r\n      }\r\n\r\n      50% {\r\n         color: #FFF;\r\n      }\r\n\r\n      100% {\r\n         color: #e00000;\r\n      }\r\n   }\r\n\r\n   @-o-keyframes pulse {\r\n      0% {\r\n         color: #e00000;\r\n      }\r\n\r\n      50% {\r\n         color: #FFF;\r\n      }\r\n\r\n      100% {\r\n         color: #e00000;\r\n      }\r\n   }\r\n\r\n   @keyframes pulse {\r\n      0% {\r\n         color: #e00000;\r\n      }\r\n\r\n      50% {\r\n         color: #FFF;\r\n      }\r\n\r\n      100% {\r\n         color: #e00000;\r\n      }\r\n   }\r\n\r\n   .progress-text-static {\r\n      font-family: Arial, Helvetica, sans-serif;\r\n      font-size: 28px;\r\n      color: #FFFFFF;\r\n      font-weight: bold;\r\n      border: none;\r\n      background: transparent;\r\n      position: relative;\r\n      top: -55px;\r\n      left: 20px;\r\n      text-shadow: -1px 0 black, 0 1px black, 1px 0 black, 0 -1px black;\r\n   }\r\n\r\n   .progress-text-animated {\r\n      font-family: Arial, Helvetica, sans-serif;\r\n      font-size: 28px;\r\n      color: #FFFFFF;\r\n      font-weight: bold;\r\n      border: none;\r\n      background: transparent;\r\n      position: relative;\r\n      top: -87px;\r\n      left: 20px;\r\n      text-shadow: -1px 0 black, 0 1px black, 1px 0 black, 0 -1px black;\r\n      -webkit-animation: pulse 2s 300; /* Safari 4+ */\r\n      -moz-animation: pulse 2s 300; /* Fx 5+ */\r\n      -o-animation: pulse 2s 300; /* Opera 12+ */\r\n      animation: pulse 2s 300; /* IE 10+, Fx 29+ */\r\n   }\r\n\r\n   progress[value] {\r\n      -webkit-appearance: none;\r\n      appearance: none;\r\n      width: ");
-         __builder.AddContent(2, string.Format("{0}px", (object)mWidth));
-         __builder.AddMarkupContent(3, ";\r\n      height: ");
+         builder.AddMarkupContent(1, "@-webkit-keyframes pulse {\r\n      0% {\r\n         color: #e00000;\r\n      }\r\n\r\n      50% {\r\n         color: #FFF;\r\n      }\r\n\r\n      100% {\r\n         color: #e00000;\r\n      }\r\n   }\r\n\r\n   @-moz-keyframes pulse {\r\n      0% {\r\n         color: #e00000;\r\n      }\r\n\r\n      50% {\r\n         color: #FFF;\r\n      }\r\n\r\n      100% {\r\n         color: #e00000;\r\n      }\r\n   }\r\n\r\n   @-o-keyframes pulse {\r\n      0% {\r\n         color: #e00000;\r\n      }\r\n\r\n      50% {\r\n         color: #FFF;\r\n      }\r\n\r\n      100% {\r\n         color: #e00000;\r\n      }\r\n   }\r\n\r\n   @keyframes pulse {\r\n      0% {\r\n         color: #e00000;\r\n      }\r\n\r\n      50% {\r\n         color: #FFF;\r\n      }\r\n\r\n      100% {\r\n         color: #e00000;\r\n      }\r\n   }\r\n\r\n   .progress-text-static {\r\n      font-family: Arial, Helvetica, sans-serif;\r\n      font-size: 28px;\r\n      color: #FFFFFF;\r\n      font-weight: bold;\r\n      border: none;\r\n      background: transparent;\r\n      position: relative;\r\n      top: -55px;\r\n      left: 20px;\r\n      text-shadow: -1px 0 black, 0 1px black, 1px 0 black, 0 -1px black;\r\n   }\r\n\r\n   .progress-text-animated {\r\n      font-family: Arial, Helvetica, sans-serif;\r\n      font-size: 28px;\r\n      color: #FFFFFF;\r\n      font-weight: bold;\r\n      border: none;\r\n      background: transparent;\r\n      position: relative;\r\n      top: -87px;\r\n      left: 20px;\r\n      text-shadow: -1px 0 black, 0 1px black, 1px 0 black, 0 -1px black;\r\n      -webkit-animation: pulse 2s 300; /* Safari 4+ */\r\n      -moz-animation: pulse 2s 300; /* Fx 5+ */\r\n      -o-animation: pulse 2s 300; /* Opera 12+ */\r\n      animation: pulse 2s 300; /* IE 10+, Fx 29+ */\r\n   }\r\n\r\n   progress[value] {\r\n      -webkit-appearance: none;\r\n      appearance: none;\r\n      width: ");
+         builder.AddContent(2, string.Format("{0}px", mWidth));
+         builder.AddMarkupContent(3, ";\r\n      height: ");
          // The bar height follows the title font, so a 40px title gives a 70px bar. The same
          // FontSize + 30 value is written in three places and must stay equal across all of them
          // to keep the bar, the wrapper and the container aligned.
-         __builder.AddContent(4, string.Format("{0}px", (object)(mTitleCaptionData.FontSize + 30)));
+         builder.AddContent(4, string.Format("{0}px", mTitleCaptionData.FontSize + 30));
          // The bar and fill colours are written as raw CSS text, so any colour string the browser
          // accepts (hex, name, rgb()) works, and an invalid one leaves that rule without its
          // colour.
-         __builder.AddMarkupContent(5, ";\r\n   }\r\n\r\n   progress[value]::-webkit-progress-bar {\r\n      background-color: ");
-         __builder.AddContent(6, mBackColor);
+         builder.AddMarkupContent(5, ";\r\n   }\r\n\r\n   progress[value]::-webkit-progress-bar {\r\n      background-color: ");
+         builder.AddContent(6, mBackColor);
          // The "background" shorthand comes after "background-size" and resets it, so the stripe
          // size has no effect on the fill.
-         __builder.AddMarkupContent(7, ";\r\n   }\r\n\r\n   progress[value]::-webkit-progress-value {\r\n      background-size: 35px 20px, 100% 100%, 100% 100%;\r\n      background: ");
-         __builder.AddContent(8, mProgressColor);
-         __builder.AddMarkupContent(9, ";\r\n   }\r\n");
-         __builder.CloseElement();
-         __builder.AddMarkupContent(10, "\r\n\r\n");
-         __builder.OpenElement(11, "div");
-         __builder.AddAttribute(12, "style", "position: relative; text-align: center; top: 0px; left: 0px; width: " + string.Format("{0}px", (object)mWidth) + "; height: " + string.Format("{0}px", (object)(mTitleCaptionData.FontSize + 30)));
-         __builder.OpenElement(13, "div");
+         builder.AddMarkupContent(7, ";\r\n   }\r\n\r\n   progress[value]::-webkit-progress-value {\r\n      background-size: 35px 20px, 100% 100%, 100% 100%;\r\n      background: ");
+         builder.AddContent(8, mProgressColor);
+         builder.AddMarkupContent(9, ";\r\n   }\r\n");
+         builder.CloseElement();
+         builder.AddMarkupContent(10, "\r\n\r\n");
+         builder.OpenElement(11, "div");
+         builder.AddAttribute(12, "style", "position: relative; text-align: center; top: 0px; left: 0px; width: " + string.Format("{0}px", mWidth) + "; height: " + string.Format("{0}px", mTitleCaptionData.FontSize + 30));
+         builder.OpenElement(13, "div");
          // The ids are fixed, so placing two of these components on one page gives duplicate ids.
          // The progress[value] rules in the style block also apply to every progress element on
          // the page, not only this one.
-         __builder.AddAttribute(14, "id", "container");
-         __builder.AddAttribute(15, "style", "position: absolute");
-         __builder.AddAttribute(16, "height", string.Format("{0}px", (object)(mTitleCaptionData.FontSize + 30)));
-         __builder.OpenElement(17, "progress");
-         __builder.AddAttribute(18, "id", "goal-progress");
-         __builder.AddAttribute(19, "max", "100");
+         builder.AddAttribute(14, "id", "container");
+         builder.AddAttribute(15, "style", "position: absolute");
+         builder.AddAttribute(16, "height", string.Format("{0}px", mTitleCaptionData.FontSize + 30));
+         builder.OpenElement(17, "progress");
+         builder.AddAttribute(18, "id", "goal-progress");
+         builder.AddAttribute(19, "max", "100");
          // With max fixed at 100 the value is read as a percentage. Browsers clamp it to the 0–100
          // range, so values outside it show an empty or a full bar instead of failing.
-         __builder.AddAttribute(20, "value", (object)mCurrentPercentage);
-         __builder.CloseElement();
-         __builder.CloseElement();
-         __builder.AddMarkupContent(21, "\r\n   ");
+         builder.AddAttribute(20, "value", mCurrentPercentage);
+         builder.CloseElement();
+         builder.CloseElement();
+         builder.AddMarkupContent(21, "\r\n   ");
          // The three captions share the bar's width and are positioned absolutely. Together with
          // left, centre and right alignment, this stacks them over the same strip with the title,
          // percentage and total at its left, middle and right.
-         __builder.OpenComponent<global::GIFBotBlazor.Client.Components.CaptionComponent>(22);
-         __builder.AddAttribute(23, "CaptionData", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<GIFBotBlazor.Shared.Models.Visualization.CaptionData>(mTitleCaptionData));
-         __builder.AddAttribute(24, "PositionAbsolutely", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-         __builder.AddAttribute(25, "TextAlignStyle", "left");
-         __builder.AddAttribute(26, "Width", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(mWidth));
-         __builder.CloseComponent();
-         __builder.AddMarkupContent(27, "\r\n   ");
-         __builder.OpenComponent<global::GIFBotBlazor.Client.Components.CaptionComponent>(28);
-         __builder.AddAttribute(29, "CaptionData", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<GIFBotBlazor.Shared.Models.Visualization.CaptionData>(mPercentageCaptionData));
-         __builder.AddAttribute(30, "PositionAbsolutely", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-         __builder.AddAttribute(31, "TextAlignStyle", "center");
-         __builder.AddAttribute(32, "Width", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(mWidth));
-         __builder.CloseComponent();
-         __builder.AddMarkupContent(33, "\r\n   ");
-         __builder.OpenComponent<global::GIFBotBlazor.Client.Components.CaptionComponent>(34);
-         __builder.AddAttribute(35, "CaptionData", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<GIFBotBlazor.Shared.Models.Visualization.CaptionData>(mTotalCaptionData));
-         __builder.AddAttribute(36, "PositionAbsolutely", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-         __builder.AddAttribute(37, "TextAlignStyle", "right");
-         __builder.AddAttribute(38, "Width", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(mWidth));
-         __builder.CloseComponent();
-         __builder.CloseElement();
+         builder.OpenComponent<CaptionComponent>(22);
+         builder.AddAttribute(23, "CaptionData", mTitleCaptionData);
+         builder.AddAttribute(24, "PositionAbsolutely", true);
+         builder.AddAttribute(25, "TextAlignStyle", "left");
+         builder.AddAttribute(26, "Width", mWidth);
+         builder.CloseComponent();
+         builder.AddMarkupContent(27, "\r\n   ");
+         builder.OpenComponent<CaptionComponent>(28);
+         builder.AddAttribute(29, "CaptionData", mPercentageCaptionData);
+         builder.AddAttribute(30, "PositionAbsolutely", true);
+         builder.AddAttribute(31, "TextAlignStyle", "center");
+         builder.AddAttribute(32, "Width", mWidth);
+         builder.CloseComponent();
+         builder.AddMarkupContent(33, "\r\n   ");
+         builder.OpenComponent<CaptionComponent>(34);
+         builder.AddAttribute(35, "CaptionData", mTotalCaptionData);
+         builder.AddAttribute(36, "PositionAbsolutely", true);
+         builder.AddAttribute(37, "TextAlignStyle", "right");
+         builder.AddAttribute(38, "Width", mWidth);
+         builder.CloseComponent();
+         builder.CloseElement();
       }
    }
 }
