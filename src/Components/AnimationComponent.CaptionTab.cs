@@ -200,7 +200,7 @@ namespace GIFBotBlazor.Client.Components
       }
 
       /// <summary>
-      /// This adds a Telerik integer box bound to a caption property. It takes the seven sequence
+      /// This adds a Telerik integer box bound to a property. It takes the seven sequence
       /// numbers from sequence to sequence + 6. Min and max are passed through to the component,
       /// which limits the values it accepts to that range.
       /// </summary>
