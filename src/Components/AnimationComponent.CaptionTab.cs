@@ -183,7 +183,7 @@ namespace GIFBotBlazor.Client.Components
          // cheered $amount bits!" previews as "Viewer just cheered 123 bits!".
          builder.OpenComponent<CaptionComponent>(1162);
          builder.AddAttribute(1163, "CaptionData", mData.Caption);
-         builder.AddAttribute(1164, "Width", ((VisualBase)mData).Placement.Width);
+         builder.AddAttribute(1164, "Width", mData.Placement.Width);
          builder.AddAttribute(1165, "Triggerer", "Viewer");
          builder.AddAttribute(1166, "Target", "Target");
          builder.AddAttribute(1167, "Amount", "123");

@@ -29,8 +29,8 @@ namespace GIFBotBlazor.Client.Components {
 
 		#region Variants
 
-		private Task HandlePlayVariant (GridCommandEventArgs query) {
-			AnimationVariantData data = (AnimationVariantData) query.Item;
+		private Task HandlePlayVariant (GridCommandEventArgs args) {
+			AnimationVariantData data = (AnimationVariantData) args.Item;
 
 			SignalR.SendTestImage(data);
 			Global.SendGlobalTestData(mData.Highlight);
@@ -40,27 +40,25 @@ namespace GIFBotBlazor.Client.Components {
 			return Task.CompletedTask;
 		}
 
-		private Task HandleDeleteVariant (GridCommandEventArgs query) {
-			mData.Variants.Remove((AnimationVariantData) query.Item);
+		private Task HandleDeleteVariant (GridCommandEventArgs args) {
+			mData.Variants.Remove((AnimationVariantData) args.Item);
 			StateHasChanged();
 
 			return Task.CompletedTask;
 		}
 
-		private Task UpdateVariationHandler (GridCommandEventArgs query) {
-			AnimationVariantData item = (AnimationVariantData) query.Item;
+		private Task UpdateVariationHandler (GridCommandEventArgs args) {
+			AnimationVariantData item = (AnimationVariantData) args.Item;
 
 			// A new variant is added at the end of the list. Commands other than Add and Save
 			// leave the list unchanged.
-			if(query.CommandName == GridCommandEventArgs.AddCommandName) {
+			if(args.CommandName == GridCommandEventArgs.AddCommandName) {
 				mData.Variants.Add(item);
-			} else if(query.CommandName == GridCommandEventArgs.SaveCommandName) {
-				AnimationVariantData finding;
+			} else if(args.CommandName == GridCommandEventArgs.SaveCommandName) {
 				int index;
 
 				for(index = 0; index < mData.Variants.Count; index++) {
-					finding = mData.Variants[index];
-					if(finding.Id == item.Id) {
+					if(mData.Variants[index].Id == item.Id) {
 						break;
 					}
 				}

@@ -330,7 +330,7 @@ namespace GIFBotBlazor.Client.Components
          builder.AddAttribute(40, "class", "row");
 
          builder.OpenComponent<EditForm>(41);
-         builder.AddAttribute(42, "Model", (object)this);
+         builder.AddAttribute(42, "Model", this);
          // The whole component is the form model, and the fields are bound directly to private
          // members instead of a separate model object.
          builder.AddAttribute(43, "ChildContent", (RenderFragment<EditContext>)(context => BuildEditFormContent));
@@ -572,7 +572,7 @@ namespace GIFBotBlazor.Client.Components
          // This is the relative change measured against the old width, so it must be computed
          // before Width is overwritten. For example, going from 150 to 300 gives a delta of 1.0,
          // and height 75 then grows by 75 to 150.
-         double deltaToMatch = ((double)Math.Abs(Width - newWidth) / (double)Width);
+         double deltaToMatch = (double)Math.Abs(Width - newWidth) / Width;
 
          bool grewLarger = false;
          if (newWidth > Width)
@@ -635,7 +635,7 @@ namespace GIFBotBlazor.Client.Components
 
          // This is the same rule as for width, with the roles swapped. It is computed before
          // Height is overwritten; if Height is already 0, the division yields infinity or NaN.
-         double deltaToMatch = ((double)Math.Abs(Height - newHeight) / (double)Height);
+         double deltaToMatch = (double)Math.Abs(Height - newHeight) / Height;
 
          bool grewLarger = false;
          if (newHeight > Height)
