@@ -139,7 +139,7 @@ namespace GIFBotBlazor.Client.Components {
             __builder5.AddAttribute(893, "type", "button");
             __builder5.AddAttribute(894, "class", "btn btn-primary p-1 mr-2 mb-2 text-center");
             __builder5.AddAttribute(895, "style", "background-color: #5c4872; width: 200px");
-            __builder5.AddAttribute<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(896, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, HandleTestVariantAudioVolume));
+            __builder5.AddAttribute(896, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, HandleTestVariantAudioVolume));
             __builder5.AddMarkupContent(897, "\r\n                                 Test Audio File Volume\r\n                              ");
             __builder5.CloseElement();
                               }
@@ -149,7 +149,7 @@ namespace GIFBotBlazor.Client.Components {
             __builder5.AddAttribute(899, "type", "button");
             __builder5.AddAttribute(900, "class", "btn btn-primary p-1 mr-2 mb-2 mt-2 text-center");
             __builder5.AddAttribute(901, "style", "background-color: #5c4872; width: 200px");
-            __builder5.AddAttribute<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(902, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, HandleTestVariantVideoVolume));
+            __builder5.AddAttribute(902, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, HandleTestVariantVideoVolume));
             __builder5.AddMarkupContent(903, "\r\n                                 Test Video File Volume\r\n                              ");
             __builder5.CloseElement();
             __builder5.AddMarkupContent(904, "\r\n                              ");
@@ -157,7 +157,7 @@ namespace GIFBotBlazor.Client.Components {
             __builder5.AddAttribute(906, "type", "button");
             __builder5.AddAttribute(907, "class", "btn btn-primary p-1 mr-2 mb-2 mt-2 text-center");
             __builder5.AddAttribute(908, "style", "background-color: #5c4872; width: 50px");
-            __builder5.AddAttribute<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(909, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, HandleStopTestVariantVideoVolume));
+            __builder5.AddAttribute(909, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, HandleStopTestVariantVideoVolume));
             __builder5.AddMarkupContent(910, "<span class=\"oi oi-media-stop\"></span>");
             __builder5.CloseElement();
             __builder5.AddMarkupContent(911, "\r\n                              ");
@@ -190,7 +190,7 @@ namespace GIFBotBlazor.Client.Components {
             __builder5.AddAttribute(940, "type", "button");
             __builder5.AddAttribute(941, "class", "btn btn-secondary p-1");
             __builder5.AddAttribute(942, "style", "background-color: #6c4872");
-            __builder5.AddAttribute<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(943, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, HandleAddNewVariant));
+            __builder5.AddAttribute(943, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, HandleAddNewVariant));
             __builder5.AddContent(944, "Add New Variant");
             __builder5.CloseElement();
             __builder5.CloseElement();
