@@ -2,7 +2,6 @@ using System;
 using System.Linq.Expressions;
 using GIFBotBlazor.Shared;
 using GIFBotBlazor.Shared.Enums;
-using GIFBotBlazor.Shared.Models.Base;
 using GIFBotBlazor.Shared.Models.Visualization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
